@@ -1,0 +1,16 @@
+using UnityEngine;
+
+public class CameraFollow : MonoBehaviour
+{
+    public GameObject objectToFollow;
+    
+    public float cameraSpeed = 0.5f;
+    
+    void Update()
+    {
+        // Each frame closes cameraSpeed of the gap, so 0.5 halves the distance.
+        Vector3 strts = Vector3.Lerp(transform.position, objectToFollow.transform.position, cameraSpeed);
+        strts.z = -10;
+        transform.position = strts;
+    }
+}

@@ -1,0 +1,50 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Shows the prompt while inside the trigger; pressing E reveals the key and hides this object.
+/// </summary>
+public class pickup : MonoBehaviour
+{
+    public GameObject text;
+    public GameObject key;
+    bool inTrigger;
+
+    
+    void OnTriggerEnter2D(Collider2D collision)
+    {
+        inTrigger = true;
+        // Any collider entering or leaving toggles the prompt, not just the player's.
+        text.SetActive(true);
+    }
+
+    void OnTriggerExit2D(Collider2D collision)
+    {
+        inTrigger = false;
+        text.SetActive(false);
+    }
+
+    void OnTriggerStay2D(Collider2D collision)
+    {
+       
+        
+    }
+
+    // Start is called before the first frame update
+    void Start()
+    {
+
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        if (inTrigger && Input.GetKeyDown(KeyCode.E))
+        {
+            key.SetActive(true);
+            // Once deactivated, Update stops running, so the pickup happens only once.
+            this.gameObject.SetActive(false);
+        }
+
+    }
+}
