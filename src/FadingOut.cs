@@ -15,15 +15,14 @@ public class FadingOut : MonoBehaviour
 
     void Update()
     {
-        Black.color = new Color(0.0f, 0.0f, 0.0f, alphaState);
-
         alphaState += Time.deltaTime;
+
+        Black.color = new Color(0.0f, 0.0f, 0.0f, alphaState);
 
         if (alphaState >= 1)
         {
-            // Fires every frame once alpha reaches 1, because nothing stops the component
-            // afterwards.
             onFadeEnd?.Invoke();
+            enabled = false;
         }
     }
 }

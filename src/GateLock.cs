@@ -9,7 +9,7 @@ public class GateLock : MonoBehaviour
     void Start()
     {
         // Stops the droid and the lock from colliding with each other.
-        Physics.IgnoreCollision(droid.GetComponent<Collider>(), GetComponent<Collider>());
+        Physics2D.IgnoreCollision(droid.GetComponent<Collider2D>(), GetComponent<Collider2D>());
     }
 
     void Update()

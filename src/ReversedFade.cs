@@ -13,10 +13,18 @@ public class ReversedFade : MonoBehaviour
     }
 
     /// <summary>
-    /// Waits one frame end; neither parameter is read.
+    /// Fades Black to opaque (fadeToBlack) or to transparent, fadeSpeed alpha per second, a step
+    /// each frame, and ends once it is there.
     /// </summary>
     public IEnumerator FadeBlack(bool fadeToBlack = true, int fadeSpeed = 2)
     {
-        yield return new WaitForEndOfFrame();
+        float targetAlpha = fadeToBlack ? 1 : 0;
+        while (Black.color.a != targetAlpha)
+        {
+            Color color = Black.color;
+            color.a = Mathf.MoveTowards(color.a, targetAlpha, fadeSpeed * Time.deltaTime);
+            Black.color = color;
+            yield return new WaitForEndOfFrame();
+        }
     }
 }
