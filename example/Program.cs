@@ -172,7 +172,7 @@ void Press(string button)
 
 menu.OnStateExit(movement.anim, new AnimatorStateInfo(), 0);
 Frames(35);
-Say($"menu left, fades at alpha {menuFade.Black.color.a} and {fadeIn.Black.color.a}, camera size {camera.orthographicSize}, flashlight at x {flashlight.transform.position.x}");
+Say($"menu left, fades at alpha {menuFade.Black.color.a} and {fadeIn.Black.color.a}, camera size {camera.orthographicSize}, flashlight at x {flashlight.transform.position.x} shows {flashlight.GetComponent<SpriteRenderer>().sprite.name}");
 Walk(1);
 Walk(3, sprint: true);
 while (guard.transform.position.x > 2)
