@@ -161,22 +161,23 @@ public static class Host
         {
             Time.deltaTime = deltaTime;
             time += deltaTime;
-            Behaviours().ForEach(behaviour => behaviour.RunCoroutines());
-            Behaviours().ForEach(behaviour => behaviour.RunInvokes());
-            foreach (MonoBehaviour behaviour in Behaviours().Where(Running).Where(b => !b.started))
+            List<MonoBehaviour> behaviours = Behaviours();
+            behaviours.ForEach(behaviour => behaviour.RunCoroutines());
+            behaviours.ForEach(behaviour => behaviour.RunInvokes());
+            // A scene loaded during the frame replaces the list, so the old scene's behaviours stop.
+            List<GameObject> loaded = scene;
+            bool Running(MonoBehaviour behaviour) => scene == loaded && behaviour.enabled && behaviour.gameObject.activeInHierarchy;
+            behaviours = Behaviours();
+            foreach (MonoBehaviour behaviour in behaviours.Where(b => !b.started && Running(b)))
             {
                 behaviour.started = true;
                 behaviour.Call("Start");
             }
-            foreach (MonoBehaviour behaviour in Behaviours().Where(b => b.started))
-                if (Running(behaviour))
-                    behaviour.Call("Update");
+            foreach (MonoBehaviour behaviour in behaviours.Where(b => b.started && Running(b)))
+                behaviour.Call("Update");
             Input.EndFrame();
         }
     }
 
     private static List<MonoBehaviour> Behaviours() => scene.SelectMany(o => o.Behaviours).ToList();
-
-    private static bool Running(MonoBehaviour behaviour) =>
-        behaviour.enabled && behaviour.gameObject.activeInHierarchy && scene.Contains(behaviour.gameObject);
 }

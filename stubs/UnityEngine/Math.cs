@@ -9,7 +9,7 @@ public struct Vector2
 
     public static Vector2 zero => new Vector2(0, 0);
 
-    public static float Distance(Vector2 a, Vector2 b) => (float)System.Math.Sqrt((a.x - b.x) * (a.x - b.x) + (a.y - b.y) * (a.y - b.y));
+    public static float Distance(Vector2 a, Vector2 b) => ((Vector3)a - b).magnitude;
 
     public static implicit operator Vector3(Vector2 v) => new Vector3(v.x, v.y, 0);
     public static implicit operator Vector2(Vector3 v) => new Vector2(v.x, v.y);

@@ -16,10 +16,11 @@ namespace UnityEngine.UI
         private IEnumerator Fade(float alpha, float duration)
         {
             float from = color.a;
-            for (float elapsed = 0; elapsed < duration; elapsed += Time.deltaTime)
+            for (float elapsed = 0; elapsed < duration;)
             {
                 yield return null;
-                color.a = Mathf.Lerp(from, alpha, (elapsed + Time.deltaTime) / duration);
+                elapsed += Time.deltaTime;
+                color.a = Mathf.Lerp(from, alpha, elapsed / duration);
             }
         }
     }
@@ -52,7 +53,7 @@ namespace UnityEngine.SceneManagement
         /// <summary>Replaces the current scene: its objects are gone.</summary>
         public static void LoadScene(string sceneName)
         {
-            Host.scene.Clear();
+            Host.scene = new();
             active = new Scene { name = sceneName };
         }
 
