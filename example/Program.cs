@@ -80,7 +80,7 @@ guard.coneOfView.transform.SetParent(guard.transform);
 guard.waypoints = new List<Transform> { new GameObject("Right").transform, new GameObject("Left").transform };
 guard.waypoints[0].position = new Vector3(8, 0, 0);
 guard.waypoints[1].position = new Vector3(-1, 0, 0);
-guard.speed = 0.15f;
+guard.speed = 1.5f;
 
 // The key, the gate and its lock, a camera zone.
 var keyPickup = Place<pickup>("KeyPickup", 6);

@@ -26,9 +26,8 @@ public class Patrol : MonoBehaviour
     {
         if (!isWaiting && !coneOfView.alerted)
         {
-            // speed is a distance per frame, not scaled by deltaTime, so the pace follows frame
-            // rate.
-            Vector2 nextPosition = Vector3.MoveTowards(transform.position, waypoints[currentWaypoint].position, speed);
+            // speed is a distance per second.
+            Vector2 nextPosition = Vector3.MoveTowards(transform.position, waypoints[currentWaypoint].position, speed * Time.deltaTime);
             if (nextPosition.x > transform.position.x)
             {
                 // A negative x scale faces right, so the sprite art faces left by default.

@@ -43,11 +43,10 @@ public class movement3 : MonoBehaviour
         }
 
 
-        rb.velocity = Vector2.zero;
+        rb.velocity = new Vector2(0, rb.velocity.y);
         float horizontalInput = Input.GetAxis("Horizontal");
         Debug.Log(horizontalInput);
-        // Overwriting the whole velocity zeroes the vertical speed each frame.
-        rb.velocity = new Vector2(horizontalInput * moveSpeed, 0);
+        rb.velocity = new Vector2(horizontalInput * moveSpeed, rb.velocity.y);
         if (horizontalInput > 0.1f || horizontalInput < -0.1f)
         {
             anim.SetBool("Moving", true);

@@ -13,13 +13,14 @@ public class pickup : MonoBehaviour
     
     void OnTriggerEnter2D(Collider2D collision)
     {
+        if (!collision.CompareTag("Player")) return;
         inTrigger = true;
-        // Any collider entering or leaving toggles the prompt, not just the player's.
         text.SetActive(true);
     }
 
     void OnTriggerExit2D(Collider2D collision)
     {
+        if (!collision.CompareTag("Player")) return;
         inTrigger = false;
         text.SetActive(false);
     }

@@ -52,8 +52,9 @@ public class JobTests
         droid.anim = droid.gameObject.AddComponent<Animator>();
         droid.stamina = 1;
         Input.SetAxis("Horizontal", 1);
+        body.velocity = new Vector2(0, -3);
         Host.RunFrames(0.25f);
-        Assert.Equal((100, 1.08f), (body.velocity.x, droid.transform.localScale.x));
+        Assert.Equal((100, -3, 1.08f), (body.velocity.x, body.velocity.y, droid.transform.localScale.x));
         Assert.True(droid.anim.GetBool("Moving"));
         Input.SetButton("Sprint", true);
         Input.SetAxis("Horizontal", -1);
@@ -117,6 +118,7 @@ public class JobTests
         guard.waypoints = new List<Transform> { new GameObject("A").transform, new GameObject("B").transform };
         guard.waypoints[0].position = new Vector3(2, 0, 0);
         guard.maxWaitTime = 1;
+        guard.speed = 2;
         Host.RunFrames(0.5f);
         Assert.Equal((1, -1), (guard.transform.position.x, guard.transform.localScale.x));
         Host.RunFrames(0.5f, 3);
