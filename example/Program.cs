@@ -1,4 +1,4 @@
-// The start: does Unity's part for one level. It builds the level from the scripts' components, wires
+// Does Unity's part for one level: builds the level from the scripts' components, wires
 // their events as the scene would and plays it: runs frames, feeds input, moves the droid by its
 // velocity, sends the trigger messages of 2D physics (a trigger touches the droid while the droid's x
 // is inside its box) and the menu's animator state exit.

@@ -8,10 +8,10 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-/// <summary>The jobs of shared/JOBS.md (numbered above each test), in scenes joined as a scene joins them.</summary>
-public class JobTests
+/// <summary>Each test joins the scripts as a scene joins them.</summary>
+public class LevelTests
 {
-    public JobTests() => SceneManager.LoadScene("Test");
+    public LevelTests() => SceneManager.LoadScene("Test");
 
     static T Add<T>(string name) where T : Component, new() => new GameObject(name).AddComponent<T>();
 
@@ -43,7 +43,6 @@ public class JobTests
 
     static Camera MainCamera() => new GameObject("Main Camera") { tag = "MainCamera" }.AddComponent<Camera>();
 
-    // 1
     [Fact]
     public void DroidWalksAndSprintsWhileStaminaLasts()
     {
@@ -69,7 +68,6 @@ public class JobTests
         Assert.False(droid.anim.GetBool("Moving"));
     }
 
-    // 2, 5 and 20
     [Fact]
     public void HidingPlaceHidesTheDroidFromTheConeOfView()
     {
@@ -89,7 +87,6 @@ public class JobTests
         Assert.Equal(Color.white, droid.spriteRenderer.color);
     }
 
-    // 3
     [Fact]
     public void BushEasesToItsAlphaForThePlayerOnly()
     {
@@ -109,7 +106,6 @@ public class JobTests
         Assert.Equal(1, bush.thisRend.color.a, 5);
     }
 
-    // 4
     [Fact]
     public void GuardLoopsThroughWaypointsWaitingAtEachUntilAlerted()
     {
@@ -132,7 +128,6 @@ public class JobTests
         Assert.Equal(1, guard.transform.position.x);
     }
 
-    // 6 and 7
     [Fact]
     public void KeyFromThePickupDropsTheGateLockThenOpensTheGate()
     {
@@ -186,7 +181,6 @@ public class JobTests
         Assert.False(gate.gateclosed.activeInHierarchy);
     }
 
-    // 8 and 9
     [Fact]
     public void PlayerInTheWinZoneOpensTheRegisteredDoorWithItsSound()
     {
@@ -207,7 +201,6 @@ public class JobTests
         Assert.Equal(1, won);
     }
 
-    // 10 and 11
     [Fact]
     public void CameraFollowsTheDroidThenTheZoneWhileTheDroidIsInIt()
     {
@@ -231,7 +224,6 @@ public class JobTests
         Assert.Equal(6.5f, Camera.main.orthographicSize);
     }
 
-    // 12
     [Fact]
     public void ScreenRatioSetsTheCameraSizeFor16To9And16To10Only()
     {
@@ -246,7 +238,6 @@ public class JobTests
         }
     }
 
-    // 13
     [Fact]
     public void FadingCrossFadesBlackAwayAfterFadeTime()
     {
@@ -261,7 +252,6 @@ public class JobTests
         Assert.Equal(0, fading.Black.color.a);
     }
 
-    // 14
     [Fact]
     public void FadingOutDarkensThenRaisesOnFadeEndOnceAtOpaque()
     {
@@ -276,7 +266,6 @@ public class JobTests
         Assert.Equal(new[] { 1f }, alphasAtEnd);
     }
 
-    // 15
     [Fact]
     public void FadeBlackFadesToBlackOrBackThenStops()
     {
@@ -295,7 +284,6 @@ public class JobTests
         Assert.Equal(0, fade.Black.color.a);
     }
 
-    // 16
     [Fact]
     public void TimerRaisesOnTimerEndOnceAfterItsTime()
     {
@@ -309,7 +297,6 @@ public class JobTests
         Assert.Equal(1, ended);
     }
 
-    // 17
     [Fact]
     public void SceneLoaderLoadsTheNamedScene()
     {
@@ -317,7 +304,6 @@ public class JobTests
         Assert.Equal("Level2", SceneManager.GetActiveScene().name);
     }
 
-    // 18 and 19
     [Fact]
     public void InteractingPaysTheJukeboxOnlyWhenReachableWithACoin()
     {
@@ -346,7 +332,6 @@ public class JobTests
         Assert.Equal(2, played.Distinct().Count());
     }
 
-    // 21
     [Fact]
     public void LeavingTheMenuStateRaisesOnStateEnd()
     {
@@ -357,7 +342,6 @@ public class JobTests
         Assert.Equal(1, ended);
     }
 
-    // 22
     [Fact]
     public void FlashlightBuildsItselfThenTakesTheLogo()
     {
