@@ -9,8 +9,8 @@ public class CameraFollow : MonoBehaviour
     void Update()
     {
         // Each frame closes cameraSpeed of the gap, so 0.5 halves the distance.
-        Vector3 strts = Vector3.Lerp(transform.position, objectToFollow.transform.position, cameraSpeed);
-        strts.z = -10;
-        transform.position = strts;
+        Vector3 position = Vector3.Lerp(transform.position, objectToFollow.transform.position, cameraSpeed);
+        position.z = -10;
+        transform.position = position;
     }
 }

@@ -10,13 +10,13 @@ public class ResolutionScaleToCameraSize : MonoBehaviour
 
     void Start()
     {
-        float currentResolution = (float)Screen.width / Screen.height;
-        Debug.Log(currentResolution.ToString() + " " + (16f / 9f).ToString() + " " + (16f / 10f).ToString());
+        float aspectRatio = (float)Screen.width / Screen.height;
+        Debug.Log(aspectRatio.ToString() + " " + (16f / 9f).ToString() + " " + (16f / 10f).ToString());
         // 1920/1080 gives 1.7778, which falls inside this 0.01 tolerance.
-        if (Mathf.Abs(currentResolution - 16f / 9f) < 0.01f)
+        if (Mathf.Abs(aspectRatio - 16f / 9f) < 0.01f)
             Camera.main.orthographicSize = sixteenToNineCamSize;
 
-        if (Mathf.Abs(currentResolution - 16f / 10f) < 0.01f)
+        if (Mathf.Abs(aspectRatio - 16f / 10f) < 0.01f)
             Camera.main.orthographicSize = sixteenToTenCamSize;
     }
 }
