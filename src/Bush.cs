@@ -21,7 +21,7 @@ public class Bush : MonoBehaviour
     {
         if (other.CompareTag("Player"))
         {
-            colorToSet = new Color(1, 1, 1, 1);
+            colorToSet = Color.white;
         }
 
     }

@@ -35,7 +35,7 @@ public class Gate : MonoBehaviour
         {
             gatetext.SetActive(false);
             InTrigger = false;
-        };
+        }
     }
 
     private void Start()

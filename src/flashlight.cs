@@ -21,7 +21,7 @@ public class flashlight : MonoBehaviour
         // The SpriteRenderer added in Awake exists here, because Awake always runs before Start.
         this.gameObject.GetComponent<SpriteRenderer>().sprite = Resources.Load<Sprite>("logo");
         this.gameObject.transform.Translate(4, 0, 0);
-       this.gameObject.transform.localScale = new Vector2(2, 2);;
+       this.gameObject.transform.localScale = new Vector2(2, 2);
     }
 
     // Update is called once per frame
